@@ -46,10 +46,9 @@ public class CarCameraScript : MonoBehaviour
 		transform.position -= currentRotation * Vector3.forward * distance;
 		
 		// Set the height of the camera
-		float tempHeight = currentHeight;
 		// Position is a struct copy, so y is edited on a local and assigned back.
 		Vector3 tempVector = transform.position;
-		tempVector.y=  tempHeight;
+		tempVector.y=  currentHeight;
 		transform.position=tempVector;
 		
 		
