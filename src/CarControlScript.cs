@@ -360,19 +360,19 @@ public class CarControlScript : MonoBehaviour
 	GUI.DrawTexture(new Rect(Screen.width-300,Screen.height-150,300,150),speedometerdial);
 	
 	//calculate current speed in ratio to top speed for moving pointer
-	float tempcurrentspeed = currentspeed /  topspeed; //CURRENT SPEED/TOPSPEED
+	float speedratio = currentspeed /  topspeed; //CURRENT SPEED/TOPSPEED
 	
 	//variable for rotating pointer
-	float tempvar;
+	float pointerangle;
 	
 	
 	// The needle sweeps 0 to 180 degrees for 0 to topspeed, using the absolute speed so reversing
 	// reads the same way; Lerp clamps beyond topspeed.
-	if(currentspeed<0){ tempvar= Mathf.Lerp(0, 180, -tempcurrentspeed);}
-		else{tempvar = Mathf.Lerp(0, 180, tempcurrentspeed);}
+	if(currentspeed<0){ pointerangle= Mathf.Lerp(0, 180, -speedratio);}
+		else{pointerangle = Mathf.Lerp(0, 180, speedratio);}
 		
 	// Pivot is the bottom centre of the 300-wide dial drawn at the screen corner.
-	GUIUtility.RotateAroundPivot(tempvar, new Vector2(Screen.width-150,Screen.height));
+	GUIUtility.RotateAroundPivot(pointerangle, new Vector2(Screen.width-150,Screen.height));
 
     GUI.DrawTexture(new Rect(Screen.width-300,Screen.height-150,300,300),speedometerpointer);
 
